@@ -12,9 +12,9 @@ namespace Dorbevia.Utilities
         {
             get
             {
-                // The path is rebuilt from folder and name with a backslash; for a root-level file
-                // such as C:\x.png the folder is "C:\", so the result has a doubled separator.
-                return this.InFileFolder + @"\" + this.InFileName;
+                // The path is rebuilt from folder and name with the platform's separator; a
+                // root-level file such as C:\x.png keeps a single one.
+                return Path.Combine(this.InFileFolder, this.InFileName);
             }
             // Setting the input path always resets the output to the same folder with a .dds
             // extension, so any custom output path must be set afterwards. Example: C:\a\b.png
@@ -33,7 +33,7 @@ namespace Dorbevia.Utilities
         {
             get
             {
-                return this.OutFileFolder + @"\" + this.OutFileName;
+                return Path.Combine(this.OutFileFolder, this.OutFileName);
             }
             set
             {
