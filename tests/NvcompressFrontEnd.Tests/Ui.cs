@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dorbevia.Utilities;
+
+namespace Dorbevia.NvcompressFrontEnd.Tests
+{
+    /// <summary>
+    /// Drives Mainform as Program creates it; its handlers and controls are private, so they are
+    /// reached by reflection.
+    /// </summary>
+    internal static class Ui
+    {
+        public static Mainform Start()
+        {
+            var form = new Mainform();
+            form.Show();
+            return form;
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        public static void Call(object target, string name, params object[] args)
+        {
+            target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        public static ListView List(Mainform form)
+        {
+            return Field<ListView>(form, "fileListView");
+        }
+
+        public static void Drop(Mainform form, params string[] paths)
+        {
+            var data = new DataObject(DataFormats.FileDrop, paths);
+            Call(form, "fileListView_DragDrop", null, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+        }
+
+        public static string[] Row(ListViewItem item)
+        {
+            return item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+        }
+
+        /// <summary>
+        /// Runs action while a timer answers each message box (Mono's own form) with the button
+        /// that answer names for its text, and closes the result window once it is finished.
+        /// Returns the message texts in order, and the result window's log.
+        /// </summary>
+        public static List<string> Answering(Func<string, string> answer, Action action, out string log)
+        {
+            var messages = new List<string>();
+            var handled = new HashSet<Form>();
+            var finalLog = string.Empty;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !handled.Contains(f)).ToList())
+                    {
+                        var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        var result = form as ResultForm;
+                        if (text != null)
+                        {
+                            handled.Add(form);
+                            messages.Add((string)text.GetValue(form));
+                            form.Controls.OfType<Button>().First(b => b.Text == answer(messages.Last())).PerformClick();
+                        }
+                        else if (result != null && result.Finished)
+                        {
+                            handled.Add(form);
+                            finalLog = result.Controls.OfType<TextBox>().Single().Text;
+                            result.Controls.OfType<Button>().Single().PerformClick();
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            log = finalLog;
+            return messages;
+        }
+
+        public static List<string> Answering(Func<string, string> answer, Action action)
+        {
+            string log;
+            return Answering(answer, action, out log);
+        }
+    }
+
+    /// <summary>
+    /// A new folder under the temporary path, deleted with everything in it.
+    /// </summary>
+    internal sealed class TempDir : IDisposable
+    {
+        public readonly string Root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public string File(string name)
+        {
+            var path = Path.Combine(this.Root, name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            System.IO.File.WriteAllBytes(path, new byte[0]);
+            return path;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this.Root, true);
+        }
+    }
+}
