@@ -13,10 +13,9 @@ namespace Dorbevia.Utilities
 
             if (System.IO.File.Exists(path))
             {
-                // FileMode.Open without a FileAccess argument asks for read-write access, so a
-                // read-only file throws here.
+                // Opened for reading only, so a read-only file can be read too.
                 using (
-                    System.IO.FileStream fs = new System.IO.FileStream(path, System.IO.FileMode.Open)
+                    System.IO.FileStream fs = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read)
                 )
                 {
 

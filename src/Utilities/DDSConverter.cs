@@ -34,9 +34,9 @@ namespace Dorbevia.Utilities
             try
             {
                 String file = info.InFilePath;
-                // The extension check is case-sensitive, so ".BMP" goes to the compressor
-                // directly.
-                if (info.InFilePath.TrimEnd().EndsWith(".bmp") && this.ConvertBmpWithTempFile)
+                // The extension is compared without regard to case, so ".BMP" also goes through a
+                // temporary PNG.
+                if (info.InFilePath.TrimEnd().EndsWith(".bmp", StringComparison.OrdinalIgnoreCase) && this.ConvertBmpWithTempFile)
                 {
                     // GetTempFileName creates an empty file, which is renamed to .png so the
                     // compressor sees a PNG extension; the finally block deletes that renamed

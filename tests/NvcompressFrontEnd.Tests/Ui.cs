@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Dorbevia.Utilities;
+using Xunit;
 
 namespace Dorbevia.NvcompressFrontEnd.Tests
 {
@@ -19,6 +22,49 @@ namespace Dorbevia.NvcompressFrontEnd.Tests
             var form = new Mainform();
             form.Show();
             return form;
+        }
+
+        private static bool ownProcess;
+
+        /// <summary>
+        /// Mainform looks for nvcompress\nvcompress.exe beside the running exe, which under
+        /// dotnet test is the SDK's test host; so a test that converts through Mainform runs its
+        /// body again in a process of this project's own exe, beside which the build puts it.
+        /// </summary>
+        public static void InOwnProcess(Action body, [CallerMemberName] string test = null)
+        {
+            if (ownProcess)
+            {
+                body();
+                return;
+            }
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NvcompressFrontEnd.Tests.exe") + "\" " + test);
+            start.UseShellExecute = false;
+            start.RedirectStandardError = true;
+            using (var process = Process.Start(start))
+            {
+                var error = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                Assert.True(process.ExitCode == 0, error);
+            }
+        }
+
+        // The entry point of that process: runs the test method that is named.
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            ownProcess = true;
+            var test = typeof(Ui).Assembly.GetTypes().SelectMany(t => t.GetMethods()).Single(m => m.Name == args[0]);
+            try
+            {
+                test.Invoke(Activator.CreateInstance(test.DeclaringType), null);
+                return 0;
+            }
+            catch (TargetInvocationException e)
+            {
+                Console.Error.WriteLine(e.InnerException);
+                return 1;
+            }
         }
 
         public static T Field<T>(object target, string name)
