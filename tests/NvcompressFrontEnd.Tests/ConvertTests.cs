@@ -37,7 +37,7 @@ namespace Dorbevia.NvcompressFrontEnd.Tests
         private static string[] Convert(Mainform form, out List<string> messages)
         {
             string log;
-            messages = Ui.Answering(text => "OK", () => Ui.Call(form, "convertButton_Click", null, EventArgs.Empty), out log);
+            messages = Ui.Answering(() => Ui.Call(form, "convertButton_Click", null, EventArgs.Empty), out log);
             var lines = log.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
             Assert.Equal("Start", lines[0]);
             Assert.StartsWith("nvcompress.exe = ", lines[1]);

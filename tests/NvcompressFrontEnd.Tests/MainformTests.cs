@@ -67,7 +67,8 @@ namespace Dorbevia.NvcompressFrontEnd.Tests
                 var info = ((DDSConvertInfoListViewItem)Ui.List(form).Items[0]).DDSConvertInfo;
                 var refused = new[] { "a/b.dds", string.Empty, new string('x', 256) }.Select(label => new LabelEditEventArgs(0, label)).ToList();
 
-                var messages = Ui.Answering(text => "OK", () => refused.ForEach(e => Ui.Call(form, "fileListView_AfterLabelEdit", null, e)));
+                string log;
+                var messages = Ui.Answering(() => refused.ForEach(e => Ui.Call(form, "fileListView_AfterLabelEdit", null, e)), out log);
 
                 Assert.Equal(new[] { "The file name contains characters that are not allowed.", "Enter a file name.", "The file name is longer than 255 characters." }, messages);
                 Assert.All(refused, e => Assert.True(e.CancelEdit));

@@ -94,11 +94,11 @@ namespace Dorbevia.NvcompressFrontEnd.Tests
         }
 
         /// <summary>
-        /// Runs action while a timer answers each message box (Mono's own form) with the button
-        /// that answer names for its text, and closes the result window once it is finished.
-        /// Returns the message texts in order, and the result window's log.
+        /// Runs action while a timer answers OK to each message box (Mono's own form) and closes
+        /// the result window once it is finished. Returns the message texts in order, and the
+        /// result window's log.
         /// </summary>
-        public static List<string> Answering(Func<string, string> answer, Action action, out string log)
+        public static List<string> Answering(Action action, out string log)
         {
             var messages = new List<string>();
             var handled = new HashSet<Form>();
@@ -115,7 +115,7 @@ namespace Dorbevia.NvcompressFrontEnd.Tests
                         {
                             handled.Add(form);
                             messages.Add((string)text.GetValue(form));
-                            form.Controls.OfType<Button>().First(b => b.Text == answer(messages.Last())).PerformClick();
+                            form.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
                         }
                         else if (result != null && result.Finished)
                         {
@@ -130,12 +130,6 @@ namespace Dorbevia.NvcompressFrontEnd.Tests
             }
             log = finalLog;
             return messages;
-        }
-
-        public static List<string> Answering(Func<string, string> answer, Action action)
-        {
-            string log;
-            return Answering(answer, action, out log);
         }
     }
 
