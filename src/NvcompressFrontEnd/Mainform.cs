@@ -242,9 +242,17 @@ namespace Dorbevia.NvcompressFrontEnd
         {
           // Dropped folders are scanned recursively. Files with unsupported extensions are dropped
           // silently, and so is any path that is neither a file nor a folder.
-          foreach (string filepath in Directory.GetFiles(path, "*", SearchOption.AllDirectories).Where<string>(FileName => this.isProcessableFile(FileName)))
+          // A subfolder that can't be read stops the scan of this folder with a message.
+          try
           {
-            paths.Add(filepath);
+            foreach (string filepath in Directory.GetFiles(path, "*", SearchOption.AllDirectories).Where<string>(FileName => this.isProcessableFile(FileName)))
+            {
+              paths.Add(filepath);
+            }
+          }
+          catch (UnauthorizedAccessException ex)
+          {
+            MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
           }
         }
         else if (File.Exists(path))
@@ -259,13 +267,14 @@ namespace Dorbevia.NvcompressFrontEnd
       this.SuspendLayout();
 
       {
-        // This query is deferred, so it reads the same list items each time it runs. Paths are
+        // This query is deferred, so it reads the same list items each time it runs; a path that
+        // this drop holds twice, as a folder with a file inside it, is taken once. Paths are
         // compared as exact, case-sensitive strings, so the same file with different casing can be
         // added twice.
         var existpaths = this.DDSConvertInfos.Select(item => item.InFilePath);
         var preitemcount = this.fileListView.Items.Count;
 
-        foreach (var path in paths)
+        foreach (var path in paths.Distinct())
         {
           if (!existpaths.Contains(path))
           {

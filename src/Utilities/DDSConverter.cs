@@ -84,6 +84,7 @@ namespace Dorbevia.Utilities
                     info.ResultMessage = errorOutput;
                     info.ConvertStatus = ConvertStatus.Faild;
                 }
+                p.Dispose();
             }
             catch (Exception e)
             {
@@ -118,9 +119,9 @@ namespace Dorbevia.Utilities
                     using (Bitmap _dstBitmap = new Bitmap(srcData.Width, srcData.Height, srcData.Stride, PixelFormat.Format32bppArgb, srcData.Scan0))
                     {
                         // The destination bitmap uses the locked buffer through Scan0 without
-                        // copying it, yet the buffer is unlocked before Save.
-                        _srcBitmap.UnlockBits(srcData);
+                        // copying it, so the buffer is unlocked only after Save.
                         _dstBitmap.Save(OutFilePath, ImageFormat.Png);
+                        _srcBitmap.UnlockBits(srcData);
                     }
                 }
                 else

@@ -63,7 +63,12 @@ namespace Dorbevia.NvcompressFrontEnd.Tests
                     Ui.Drop(form, png, bmp);
 
                     List<string> messages;
-                    var log = Convert(form, out messages);
+                    string[] log;
+                    // Another program holding the BMP open for reading doesn't stop its conversion.
+                    using (new FileStream(bmp, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        log = Convert(form, out messages);
+                    }
 
                     Assert.Equal(new[] { "(1/2) a.png -> ", "\tSuccess : " + Dds(png), "(2/2) PHOTO.BMP -> ", "\tSuccess : " + Dds(bmp), "Finish", "" }, log);
                     Assert.Empty(messages);

@@ -44,7 +44,7 @@ namespace Dorbevia.NvcompressFrontEnd.Tests
                 var psd = dir.File(Path.Combine("more", "x.psd"));
                 var gif = dir.File(Path.Combine("more", "y.gif"));
 
-                Ui.Drop(form, Path.Combine(dir.Root, "in"), psd, gif);
+                Ui.Drop(form, Path.Combine(dir.Root, "in"), png, psd, gif);
                 Ui.Drop(form, png);
 
                 var rows = Ui.List(form).Items.Cast<ListViewItem>().Select(Ui.Row).OrderBy(r => r[0]).ToArray();
