@@ -138,7 +138,7 @@ namespace Dorbevia.NvcompressFrontEnd.Tests
     /// </summary>
     internal sealed class TempDir : IDisposable
     {
-        public readonly string Root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        public readonly string Root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
 
         public string File(string name)
         {
