@@ -267,13 +267,13 @@ namespace Dorbevia.NvcompressFrontEnd
       this.SuspendLayout();
 
       {
-        // This query is deferred, so it reads the same list items each time it runs; a path that
-        // this drop holds twice, as a folder with a file inside it, is taken once. Paths are
+        // This query is deferred, so it reads the same list items each time it runs. Paths are
         // compared as exact, case-sensitive strings, so the same file with different casing can be
         // added twice.
         var existpaths = this.DDSConvertInfos.Select(item => item.InFilePath);
         var preitemcount = this.fileListView.Items.Count;
 
+        // A path that this drop holds twice, as a folder and a file inside it, is taken once.
         foreach (var path in paths.Distinct())
         {
           if (!existpaths.Contains(path))
