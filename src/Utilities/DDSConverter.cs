@@ -163,7 +163,7 @@ namespace Dorbevia.Utilities
 
         private bool IsFormatNormal(CompressFormat format)
         {
-            return (format == CompressFormat.DXT1nm || format == CompressFormat.DXT5nm) ? true : false;
+            return format == CompressFormat.DXT1nm || format == CompressFormat.DXT5nm;
         }
     }
 }
