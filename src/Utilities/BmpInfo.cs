@@ -80,7 +80,7 @@ namespace Dorbevia.Utilities
 
                     //プレーン数
                     fs.Read(intBuffer, 0, 2);
-                    this.Plains =
+                    this.Planes =
                     System.Math.Abs(BitConverter.ToInt16(intBuffer, 0));
 
                     //１ピクセルあたりの色ビット数
@@ -100,7 +100,7 @@ namespace Dorbevia.Utilities
         public int HeaderSize;
         public int Width;
         public int Height;
-        public int Plains;
+        public int Planes;
         public int BitCount;
 
     }
