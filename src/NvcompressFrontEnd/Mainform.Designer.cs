@@ -98,7 +98,7 @@ namespace Dorbevia.NvcompressFrontEnd
       this.defaultCompressFormatComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.defaultCompressFormatComboBox.FormattingEnabled = true;
       this.defaultCompressFormatComboBox.Name = "defaultCompressFormatComboBox";
-      this.defaultCompressFormatComboBox.Format += new System.Windows.Forms.ListControlConvertEventHandler(this.defaultConvertFormatComboBox_Format);
+      this.defaultCompressFormatComboBox.Format += new System.Windows.Forms.ListControlConvertEventHandler(this.defaultCompressFormatComboBox_Format);
       // 
       // fileListView
       // 

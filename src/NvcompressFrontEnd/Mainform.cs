@@ -392,7 +392,7 @@ namespace Dorbevia.NvcompressFrontEnd
       }
     }
 
-    private void defaultConvertFormatComboBox_Format(object sender, ListControlConvertEventArgs e)
+    private void defaultCompressFormatComboBox_Format(object sender, ListControlConvertEventArgs e)
     {
       e.Value = this.GetCompressFormatDisplayString((CompressFormat)e.ListItem);
     }
